@@ -1,0 +1,122 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class BodyThrust : MonoBehaviour
+{
+    Rigidbody2D rb;
+    [HideInInspector] public float thrust;
+    [HideInInspector] public GameObject saw;
+
+    private AudioSource Scope;
+    [HideInInspector] public AudioSource m_AudioSource;
+    public AudioClip blast;
+    public GameObject playerspawn;
+    private int rand;
+    private int rand_2;
+
+
+    private float timer;
+    // Use this for initialization
+    void Start()
+    {
+
+
+        Scope = GameObject.Find("ScopeAttachment").GetComponent<AudioSource>();
+        saw = GameObject.Find("PowerupSaw");
+        m_AudioSource = GetComponent<AudioSource>();
+
+
+
+        rb = GetComponent<Rigidbody2D>();
+        rb.AddForce(transform.up * 10f);
+        // Random.Range with ints excludes the upper bound: torque is 0 to 5, rand is 1 to 3 and
+        // rand_2 is 2 to 19.
+        rb.AddTorque(Random.Range(0, 6));
+        rand = Random.Range(1, 4);
+        rand_2 = Random.Range(2, 20);
+        if (rand == 1)
+        {
+
+            rb.AddForce(transform.up * rand_2);
+        }
+        if (rand == 2)
+        {
+            rb.AddForce(-transform.up * rand_2);
+        }
+        // rand never reaches 4, so the rightward push is never taken.
+        if (rand == 4)
+        {
+            rb.AddForce(transform.right * rand_2);
+        }
+        if (rand == 3)
+        {
+            rb.AddForce(-transform.right * rand_2);
+        }
+
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        timer += Time.deltaTime;
+        if (timer > 1f)
+        {
+            Scope.mute = false;
+        }
+        // Thrust is clamped to 1250 before the volume levels are chosen.
+        if (thrust >= 1250)
+        {
+            thrust = 1250;
+        }
+        if (thrust < 250)
+        {
+            m_AudioSource.volume = Mathf.Lerp(m_AudioSource.volume, 0, Time.deltaTime * 2.5f);
+        }
+        // Thrust from 250 to 500, and exactly 1000, falls in no band, so the volume is left as it
+        // was.
+        if(thrust > 500 && thrust < 1000)
+        {
+            m_AudioSource.volume = .5f;
+        }
+        if (thrust > 1000)
+        {
+            m_AudioSource.volume = 1;
+        }
+
+    }
+    public void shoot()
+    {
+
+        rb.AddTorque(0.5f);
+        // The force uses thrust before the reset coroutine runs; a zero-second wait still defers
+        // the reset to a later frame.
+        rb.AddForce(transform.up * thrust);
+        StartCoroutine("Thrustreset");
+
+        m_AudioSource.pitch = Random.Range(.8f, 1.2f);
+        // Small taps of 100 or less move the body silently.
+        if (thrust > 100)
+        {
+            m_AudioSource.PlayOneShot(blast);
+        }
+    }
+    IEnumerator Thrustreset()
+    {
+
+        yield return new WaitForSeconds(0f);
+        thrust = 0;
+
+
+    }
+    void OnCollisionEnter2D(Collision2D collision)
+    {
+        if (collision.gameObject.CompareTag("boundary"))
+        {
+            this.gameObject.transform.position = playerspawn.transform.position;
+        }
+    }
+
+
+}
