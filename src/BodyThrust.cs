@@ -30,10 +30,10 @@ public class BodyThrust : MonoBehaviour
 
         rb = GetComponent<Rigidbody2D>();
         rb.AddForce(transform.up * 10f);
-        // Random.Range with ints excludes the upper bound: torque is 0 to 5, rand is 1 to 3 and
+        // Random.Range with ints excludes the upper bound: torque is 0 to 5, rand is 1 to 4 and
         // rand_2 is 2 to 19.
         rb.AddTorque(Random.Range(0, 6));
-        rand = Random.Range(1, 4);
+        rand = Random.Range(1, 5);
         rand_2 = Random.Range(2, 20);
         if (rand == 1)
         {
@@ -44,7 +44,6 @@ public class BodyThrust : MonoBehaviour
         {
             rb.AddForce(-transform.up * rand_2);
         }
-        // rand never reaches 4, so the rightward push is never taken.
         if (rand == 4)
         {
             rb.AddForce(transform.right * rand_2);

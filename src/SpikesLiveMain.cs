@@ -50,12 +50,12 @@ using UnityEngine;
         /// </summary>
         void OnCollisionEnter2D(Collision2D coll) {
         if (coll.gameObject.CompareTag("enemy")) {
-            // hit is set just before it is tested, so the multiplier always goes up by one per
-            // enemy hit.
-            deleter.hit = true;
+            // As in PinTipDeleter, hit is tested before it is set, so only a pop within the
+            // combo window raises the multiplier.
                     if (deleter.hit == true) {
                       deleter.multiplier += 1;
                       }
+            deleter.hit = true;
                   deleter.multiText.color = deleter.color_2;
                     deleter.fadetimer = 0;
                      deleter.hitTimer = 0;
@@ -76,10 +76,10 @@ using UnityEngine;
                     }
       }
            if (coll.gameObject.CompareTag("MysteryBalloon")) {
-            deleter.hit = true;
                    if (deleter.hit == true) {
                     deleter.multiplier += 1;
                   }
+            deleter.hit = true;
                    deleter.multiText.color = deleter.color_2;
                 deleter.fadetimer = 0;
                 deleter.hitTimer = 0;

@@ -256,7 +256,11 @@ public class Stats : MonoBehaviour
         PlayerPrefs.SetInt("TUTORIAL03", 0);
         hasRemovedTutorial03 = 0;
         PlayerPrefs.SetInt("TUTORIALMAIN", 0);
-        mainscript.tutorialMain = 0;
+        if (GameObject.Find("Main") != null)
+        {
+            mainscript = GameObject.Find("Main").GetComponent<Main>();
+            mainscript.tutorialMain = 0;
+        }
     }
 
     public void buyAbilites()
@@ -402,9 +406,10 @@ public class Stats : MonoBehaviour
     public void DismissTutorialMessage02()
     {
         tutorialButton02.SetActive(false);
-        // Swaps the second hint for the first. The state stays at 1, so hint 02 is turned back on
-        // by the next Update.
+        // Swaps the second hint for the first. The state moves past 1, so Update no longer turns
+        // hint 02 back on; dismissing hint 01 saves the end of the hints.
         tutorialButton01.SetActive(true);
+        hasRemovedTutorial01 = 2;
     }
 
     public void DismissTutorialMessage03()

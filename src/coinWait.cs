@@ -35,9 +35,8 @@ public class coinWait : MonoBehaviour
 
         coinButton = GameObject.Find("addCoin").GetComponent<Button>();
 
-        // Parse throws if LastCoinCollect was never saved or is empty, so this key must exist
-        // before the scene starts.
-        lastCoinCollect = (ulong)ulong.Parse(PlayerPrefs.GetString("LastCoinCollect"));
+        // A LastCoinCollect never saved leaves 0: no coin was ever collected, so the coin is ready.
+        ulong.TryParse(PlayerPrefs.GetString("LastCoinCollect"), out lastCoinCollect);
         if (!isCoinReady())
         {
             coinButton.interactable = false;

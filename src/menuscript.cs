@@ -175,12 +175,11 @@ public class menuscript : MonoBehaviour
 
         if(PlayerPrefs.GetInt("BESTSECONDS") < 20)
         {
-            // Bonus of one coin per 20 seconds of best time, e.g. 45 seconds gives 45/20 = 2;
-            // exactly 20 seconds matches neither branch, so the last value stays.
+            // Bonus of one coin per 20 seconds of best time, e.g. 45 seconds gives 45/20 = 2.
             timeCoin = 1;
         }
         
-        if(MaxMinutes == 0 && PlayerPrefs.GetInt("BESTSECONDS") > 20)
+        if(MaxMinutes == 0 && PlayerPrefs.GetInt("BESTSECONDS") >= 20)
         {
             timeCoin = PlayerPrefs.GetInt("BESTSECONDS") / 20;
         }
