@@ -44,7 +44,8 @@ public class Game
         if (paced && played * 1000 > clock.ElapsedMilliseconds) Thread.Sleep((int)(played * 1000 - clock.ElapsedMilliseconds));
     }
 
-    /// <summary>Runs one command; false once the player quits. At least one frame with a fixed step follows.</summary>
+    /// <summary>Runs one command; false once the player quits. Frames follow until one has had a fixed step and
+    /// none has just loaded a scene, so the next command meets a started scene.</summary>
     public bool Run(string line)
     {
         var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
@@ -84,7 +85,7 @@ public class Game
                 output.WriteLine("commands: look, click NAME, tap NAME, hold NAME SECONDS, hit NAME OTHER, wait SECONDS, quit");
                 break;
         }
-        do Frame(); while (EngineHost.FixedStepsLastFrame == 0);
+        do Frame(); while (EngineHost.FixedStepsLastFrame == 0 || EngineHost.SceneLoadedLastFrame);
         return true;
     }
 
