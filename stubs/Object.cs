@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine, not Unity: the object model (Object, GameObject, Component,
 // Behaviour, MonoBehaviour, Transform) with only the members that the game's scripts call.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
