@@ -114,11 +114,14 @@ public class Game
             var button = go.GetComponent<Button>();
             if (button != null) lines.Add("button " + go.name + (button.IsInteractable() ? "" : " (cannot be pressed)"));
             var image = go.GetComponent<Image>();
-            if (image != null && button == null && image.enabled && image.color.a > 0f) lines.Add("image " + go.name + (image.sprite != null ? " " + image.sprite.name : ""));
+            if (image != null && button == null && image.enabled && Visible(image.color)) lines.Add("image " + go.name + (image.sprite != null ? " " + image.sprite.name : ""));
             var sprite = go.GetComponent<SpriteRenderer>();
-            if (sprite != null && sprite.enabled && sprite.color.a > 0f) lines.Add("sprite " + go.name);
+            if (sprite != null && sprite.enabled && Visible(sprite.color)) lines.Add("sprite " + go.name);
         }
         foreach (var group in lines.GroupBy(l => l))
             output.WriteLine(group.Key + (group.Count() > 1 ? " x" + group.Count() : ""));
     }
+
+    /// <summary>Whether an 8-bit screen would still show this colour: its alpha × 255 rounds to at least 1.</summary>
+    static bool Visible(Color colour) => Math.Round(colour.a * 255f) >= 1;
 }

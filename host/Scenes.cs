@@ -100,8 +100,9 @@ public static class Scenes
         Lerp(time, White, White);
         Add<SetTime>(time.gameObject);
         Lerp(Label("Score", main), White, White);
-        Lerp(Add<Image>(Btn("addCoin", main, wait.coinClick, stats.cashOut, cash.CashOutTextEffect).gameObject), White, Yellow);
-        Label("cashOutCoinText", main);
+        var addCoin = Btn("addCoin", main, wait.coinClick, stats.cashOut, cash.CashOutTextEffect);
+        Lerp(Add<Image>(addCoin.gameObject), White, Yellow);
+        Label("cashOutCoinText", addCoin.gameObject);
         wait.clock = Ui("clock", main);
         Add<Image>(wait.clock);
         Btn("fastForward", main, stats.fastForward);
@@ -302,7 +303,7 @@ public static class Scenes
         scope.normal = White;
         scope.tranparentScope = Clear;
         Add<SpriteRenderer>(scopeObject);
-        Add<AudioSource>(scopeObject);
+        Add<AudioSource>(scopeObject).clip = Clip("scope");
         Add<FollowTarget>(scopeObject).target = bodyObject.transform;
         var flash = Add<ScopeScript>(Obj("ScopeFlash", scopeObject));
         flash.transparent = Clear; flash.red = Red; flash.green = Green; flash.yellow = Yellow; flash.purple = Purple;

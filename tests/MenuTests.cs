@@ -149,6 +149,7 @@ public class MenuTests : Play
         Launch("firstgame=1", "MULTI=10", "BESTSECONDS=45", "TUTORIAL01=2");
         Assert.Equal("12", Label("cashOutCoinText"));
         Assert.Contains("sound collect_01", Do("click addCoin"));
+        Assert.False(Shown("addCoin") || Shown("cashOutCoinText"));
         Assert.Equal(12, Saved("COIN"));
         Assert.Equal(0, Saved("MULTI"));
         Assert.True(Shown("ScoreDuplicate") && Shown("TimeDuplicate"));
