@@ -18,6 +18,11 @@ public class AbilitiesSelection : MonoBehaviour
     private Text maxAbilities;
     private int currentNumberAbilities;
     /// <summary>
+    /// Set once a save has zeroed the counters; from then on they hold only what was bought since,
+    /// and the stored charges are added to them.
+    /// </summary>
+    private bool hasSaved;
+    /// <summary>
     /// Slot limit, saved as MAXABILITIES and raised by one on each AddAbilitySlot call.
     /// </summary>
     public int maxNumberAbilities;
@@ -128,7 +133,7 @@ public class AbilitiesSelection : MonoBehaviour
         if (abilities.hasBoughtFirstSlot >= 1)
         {
             print("check");
-            if (coin >= mysteryPriceInt)
+            if (coin - totalPrice >= mysteryPriceInt)
             {
                 mysteryIncrease.GetComponent<Button>().interactable = true;
                 mysteryIncrease.GetComponent<ColourLerp>().enabled = true;
@@ -141,7 +146,7 @@ public class AbilitiesSelection : MonoBehaviour
                 mysteryPrice.SetActive(false);
             }
 
-            if (coin >= thrustPriceInt)
+            if (coin - totalPrice >= thrustPriceInt)
             {
                 thrustBoost.GetComponent<Button>().interactable = true;
                 thrustBoost.GetComponent<ColourLerp>().enabled = true;
@@ -154,7 +159,7 @@ public class AbilitiesSelection : MonoBehaviour
                 thrustPrice.SetActive(false);
             }
 
-            if (coin >= instaPriceInt)
+            if (coin - totalPrice >= instaPriceInt)
             {
                 instaPop.GetComponent<Button>().interactable = true;
                 instaPop.GetComponent<ColourLerp>().enabled = true;
@@ -172,10 +177,11 @@ public class AbilitiesSelection : MonoBehaviour
     void Update()
     {
         coin = stats.coin;
+        int storedAbilities = hasSaved ? PlayerPrefs.GetInt("ABILITIES", 0) : 0;
         // Once a slot is bought, the label reads current / limit, for example "1 / 2".
         if (abilities.hasBoughtFirstSlot != 0)
         {
-            maxAbilities.text = currentNumberAbilities.ToString() + " / " + maxNumberAbilities.ToString();
+            maxAbilities.text = (currentNumberAbilities + storedAbilities).ToString() + " / " + maxNumberAbilities.ToString();
         }
         
 
@@ -184,7 +190,7 @@ public class AbilitiesSelection : MonoBehaviour
         // Every button locks when the slots are full or the pending total has reached the coins.
         // Example with 5 coins and all prices 1: with a limit of 3, three buys give 3 >= 3 and
         // lock. With a limit of 10, the fifth buy brings totalPrice to 5 >= 5 and locks.
-        if (currentNumberAbilities >= maxNumberAbilities || totalPrice >= coin)
+        if (currentNumberAbilities + storedAbilities >= maxNumberAbilities || totalPrice >= coin)
         {
             mysteryIncrease.GetComponent<Button>().interactable = false;
             thrustBoost.GetComponent<Button>().interactable = false;
@@ -200,9 +206,8 @@ public class AbilitiesSelection : MonoBehaviour
         }
         else if (abilities.hasBoughtFirstSlot >= 1)
         {
-            // Each button is checked against the full coin total, not against coins minus
-            // totalPrice.
-            if (coin >= mysteryPriceInt)
+            // Each button is checked against the coins left after the pending total.
+            if (coin - totalPrice >= mysteryPriceInt)
             {
                 mysteryIncrease.GetComponent<Button>().interactable = true;
                 mysteryIncrease.GetComponent<ColourLerp>().enabled = true;
@@ -215,7 +220,7 @@ public class AbilitiesSelection : MonoBehaviour
                 mysteryPrice.SetActive(false);
             }
 
-            if (coin >= thrustPriceInt)
+            if (coin - totalPrice >= thrustPriceInt)
             {
                 thrustBoost.GetComponent<Button>().interactable = true;
                 thrustBoost.GetComponent<ColourLerp>().enabled = true;
@@ -228,7 +233,7 @@ public class AbilitiesSelection : MonoBehaviour
                 thrustPrice.SetActive(false);
             }
 
-            if (coin >= instaPriceInt)
+            if (coin - totalPrice >= instaPriceInt)
             {
                 instaPop.GetComponent<Button>().interactable = true;
                 instaPop.GetComponent<ColourLerp>().enabled = true;
@@ -373,17 +378,17 @@ public class AbilitiesSelection : MonoBehaviour
     }
 
     /// <summary>
-    /// Writes the pending counts to PlayerPrefs. Half a second later it zeroes the local counters
-    /// but leaves totalPrice unchanged.
+    /// Writes the pending counts to PlayerPrefs, added to the stored ones after an earlier save.
+    /// Half a second later it zeroes the local counters but leaves totalPrice unchanged.
     /// </summary>
     IEnumerator SaveAndReset()
     {
 
-        PlayerPrefs.SetInt("ABILITIES", currentNumberAbilities);
+        PlayerPrefs.SetInt("ABILITIES", currentNumberAbilities + (hasSaved ? PlayerPrefs.GetInt("ABILITIES", 0) : 0));
 
-        PlayerPrefs.SetInt("MYSTERY", mysteryCounterInt);
-        PlayerPrefs.SetInt("THRUST", thrustCounterInt);
-        PlayerPrefs.SetInt("INSTA", instaCounterInt);
+        PlayerPrefs.SetInt("MYSTERY", mysteryCounterInt + (hasSaved ? PlayerPrefs.GetInt("MYSTERY", 0) : 0));
+        PlayerPrefs.SetInt("THRUST", thrustCounterInt + (hasSaved ? PlayerPrefs.GetInt("THRUST", 0) : 0));
+        PlayerPrefs.SetInt("INSTA", instaCounterInt + (hasSaved ? PlayerPrefs.GetInt("INSTA", 0) : 0));
 
         // After the wait, Update sees the zero counts and clears the counter text and the revert
         // buttons.
@@ -392,6 +397,7 @@ public class AbilitiesSelection : MonoBehaviour
         thrustCounterInt = 0;
         instaCounterInt = 0;
         currentNumberAbilities = 0;
+        hasSaved = true;
 
 
     }

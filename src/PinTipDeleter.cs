@@ -442,7 +442,9 @@ public class PinTipDeleter : MonoBehaviour
     /// </summary>
     IEnumerator Powerup()
     {
-        if (body.saw.activeSelf)
+        // What is held is read once, so a power-up granted by one branch fires no other branch.
+        bool sawHeld = body.saw.activeSelf, scopeHeld = scopeAttachment.activeSelf, spikesHeld = spikesLive != null;
+        if (sawHeld)
         {
             int sawactiverand = Random.Range(1, 3);
             yield return new WaitForSeconds(.1f);
@@ -455,7 +457,7 @@ public class PinTipDeleter : MonoBehaviour
                 scopeAttachment.SetActive(true);
             }
         }
-        if (scopeAttachment.activeSelf)
+        if (scopeHeld)
         {
             int scoperand = Random.Range(1, 3);
             yield return new WaitForSeconds(.1f);
@@ -468,7 +470,7 @@ public class PinTipDeleter : MonoBehaviour
                 body.saw.SetActive(true);
             }
         }
-        if (spikesLive != null)
+        if (spikesHeld)
         {
             int spikesrand = Random.Range(1, 3);
             yield return new WaitForSeconds(.1f);
@@ -481,7 +483,7 @@ public class PinTipDeleter : MonoBehaviour
                 body.saw.SetActive(true);
             }
         }
-        if (spikesLive == null && !scopeAttachment.activeSelf && !body.saw.activeSelf)
+        if (!spikesHeld && !scopeHeld && !sawHeld)
         {
             int mysteryrand = Random.Range(1, 4);
             yield return new WaitForSeconds(.1f);

@@ -94,9 +94,9 @@ public class coinWait : MonoBehaviour
         }
         coinButton.GetComponent<ColourLerp>().enabled = false;
         // Ticks are 100 ns; dividing by TicksPerMillisecond gives elapsed milliseconds. A clock
-        // set back before lastCoinCollect makes the unsigned difference wrap to a huge value.
-        ulong diff = (ulong)DateTime.Now.Ticks - lastCoinCollect;
-        ulong m = diff / TimeSpan.TicksPerMillisecond;
+        // set back before lastCoinCollect gives a negative difference, so the wait grows by as much.
+        long diff = DateTime.Now.Ticks - (long)lastCoinCollect;
+        long m = diff / TimeSpan.TicksPerMillisecond;
        
 
         // Seconds still to wait, less any skipped seconds: with msToWait 5000, 2000 ms elapsed and

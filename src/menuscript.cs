@@ -195,9 +195,8 @@ public class menuscript : MonoBehaviour
             backgroundImage = GameObject.Find("Backgroundimage");
             canvas.SetActive(true);
 
-            // prePlayMenu is tested as an object, which is true whenever it still exists, not
-            // whether it is active.
-            if(shop.activeSelf || prePlayMenu)
+            // With neither the shop nor the pre-play menu open, the shop button is shown.
+            if(shop.activeSelf || prePlayMenu.activeSelf)
             {
              
             }
@@ -273,7 +272,7 @@ public class menuscript : MonoBehaviour
                 StartCoroutine("SetScore");
             }
 
-            if (MaxSeconds < highscore.Tseconds && MaxMinutes > highscore.Tminute)
+            if (MaxSeconds <= highscore.Tseconds && MaxMinutes > highscore.Tminute)
             {
                 StartCoroutine("SetScore");
             }

@@ -150,13 +150,14 @@ public class GameTests : Play
     [Fact]
     public void AHeldSawTurnsAMysteryPopIntoSpikesOrTheScope()
     {
-        Launch();
+        LaunchWithSeed(34);
         ToGame();
-        Wait(2f);
-        Get<PinTipDeleter>("PinTip").body.saw.SetActive(true);
-        Do("hit PinTip MysteryBalloon(Clone)", "wait 0.5");
+        Do("wait 2", "hit PinTip MysteryBalloon(Clone)", "wait 0.5");
         Assert.True(Shown("PowerupSaw"));
-        Assert.True(Shown("ScopeAttachment") || GameObject.FindWithTag("powerupSpikes") != null);
+        Assert.False(Shown("ScopeAttachment") || GameObject.FindWithTag("powerupSpikes") != null);
+        Do("wait 10", "hit PinTip MysteryBalloon(Clone)", "wait 0.5");
+        Assert.True(Shown("PowerupSaw"));
+        Assert.NotEqual(Shown("ScopeAttachment"), GameObject.FindWithTag("powerupSpikes") != null);
     }
 
     [Fact]

@@ -305,6 +305,12 @@ public class MenuTests : Play
         Assert.Equal(0, Saved("INSTA"));
         Assert.Equal(2, Saved("ABILITIES"));
         Assert.Equal(3, Saved("COIN"));
+        Do("wait 2", "click menuButton", "wait 0.5", "click playbutton");
+        Assert.Equal("2 / 2", Label("maxAbillities"));
+        Assert.Contains("cannot be pressed", Do("click instaPop"));
+        Do("click playbutton (1)");
+        Assert.Equal(1, Saved("MYSTERY"));
+        Assert.Equal(2, Saved("ABILITIES"));
     }
 
     [Fact]
@@ -321,6 +327,11 @@ public class MenuTests : Play
         Launch("COIN=1", "ABILITYSLOT=1", "MAXABILITIES=3", "TUTORIAL03=1");
         Do("click playbutton", "click instaPop");
         Assert.Contains("cannot be pressed", Do("click thrustBoost"));
+        Launch("COIN=3", "ABILITYSLOT=1", "MAXABILITIES=3", "TUTORIAL03=1");
+        Do("click playbutton");
+        Get<AbilitiesSelection>("prePlayMenu").instaPriceInt = 2;
+        Do("click instaPop");
+        Assert.Contains("cannot be pressed", Do("click instaPop"));
     }
 
     [Fact]
