@@ -95,13 +95,12 @@ public class coinWait : MonoBehaviour
         coinButton.GetComponent<ColourLerp>().enabled = false;
         // Ticks are 100 ns; dividing by TicksPerMillisecond gives elapsed milliseconds. A clock
         // set back before lastCoinCollect gives a negative difference, so the wait grows by as much.
-        long diff = DateTime.Now.Ticks - (long)lastCoinCollect;
-        long m = diff / TimeSpan.TicksPerMillisecond;
+        long msElapsed = (DateTime.Now.Ticks - (long)lastCoinCollect) / TimeSpan.TicksPerMillisecond;
        
 
         // Seconds still to wait, less any skipped seconds: with msToWait 5000, 2000 ms elapsed and
         // skipTime 1, this is 3 - 1 = 2.
-        float secondsLeft = (float)(msToWait - m)/1000.0f - skipTime;
+        float secondsLeft = (msToWait - msElapsed)/1000.0f - skipTime;
         if (GameObject.Find("menu_2") != null)
         {
             // The faces split 300 s into sixteen steps of 18.75 s; later checks override earlier
