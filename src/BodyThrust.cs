@@ -12,8 +12,8 @@ public class BodyThrust : MonoBehaviour
     [HideInInspector] public AudioSource m_AudioSource;
     public AudioClip blast;
     public GameObject playerspawn;
-    private int rand;
-    private int rand_2;
+    private int pushDirection;
+    private int pushForce;
 
 
     private float timer;
@@ -30,27 +30,27 @@ public class BodyThrust : MonoBehaviour
 
         rb = GetComponent<Rigidbody2D>();
         rb.AddForce(transform.up * 10f);
-        // Random.Range with ints excludes the upper bound: torque is 0 to 5, rand is 1 to 4 and
-        // rand_2 is 2 to 19.
+        // Random.Range with ints excludes the upper bound: torque is 0 to 5, pushDirection is 1
+        // to 4 and pushForce is 2 to 19.
         rb.AddTorque(Random.Range(0, 6));
-        rand = Random.Range(1, 5);
-        rand_2 = Random.Range(2, 20);
-        if (rand == 1)
+        pushDirection = Random.Range(1, 5);
+        pushForce = Random.Range(2, 20);
+        if (pushDirection == 1)
         {
 
-            rb.AddForce(transform.up * rand_2);
+            rb.AddForce(transform.up * pushForce);
         }
-        if (rand == 2)
+        if (pushDirection == 2)
         {
-            rb.AddForce(-transform.up * rand_2);
+            rb.AddForce(-transform.up * pushForce);
         }
-        if (rand == 4)
+        if (pushDirection == 4)
         {
-            rb.AddForce(transform.right * rand_2);
+            rb.AddForce(transform.right * pushForce);
         }
-        if (rand == 3)
+        if (pushDirection == 3)
         {
-            rb.AddForce(-transform.right * rand_2);
+            rb.AddForce(-transform.right * pushForce);
         }
 
 
